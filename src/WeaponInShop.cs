@@ -58,8 +58,8 @@ public class WeaponInShop : MonoBehaviour
 
 	public void UpdateUI()
 	{
-		string selectedWeapon = PlayerPrefs.GetString("SelectedWeapon");
-		// SelectedWeapon must hold a WeaponType name for this parse to succeed.
+		// A fresh save has no SelectedWeapon yet, which reads as None.
+		string selectedWeapon = PlayerPrefs.GetString("SelectedWeapon", "None");
 		Weapon.WeaponType selectedType = (Weapon.WeaponType)Enum.Parse(typeof(Weapon.WeaponType), selectedWeapon);
 
 		int weaponBuy = PlayerPrefs.GetInt("Weapon_" + weaponType.ToString());
