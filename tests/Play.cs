@@ -17,6 +17,7 @@ static class Play
 		string path = Path.GetTempFileName();
 		File.WriteAllText(path, prefs.Replace(';', '\n'));
 		Host.Start(path, mobile);
+		File.Delete(path);
 		if (scene != null)
 		{
 			Do("click Menu LoadLevel " + scene, "wait 1.3");
