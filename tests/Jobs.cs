@@ -362,7 +362,7 @@ public class Jobs
 	{
 		Start();
 		Do("wait 2");
-		Assert.Equal("20.0 ms (50 fps)", Engine.labels.Single());
+		Assert.Matches(@"^20[.,]0 ms \(50 fps\)$", Engine.labels.Single());
 		Do("click Menu LoadLevel Level1", "wait 1.5");
 		Assert.InRange(Get<CanvasGroup>("KeyHint").alpha, 0.01f, 0.5f);
 		Do("click Tutorial CloseTutorial", "wait 0.1");
