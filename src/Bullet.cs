@@ -16,7 +16,7 @@ public class Bullet : MonoBehaviour
 				// Sparks are placed half a normal away from the contact point.
 				spark.transform.position = collision.contacts[0].point + collision.contacts[0].normal / 2;
 
-				spark.transform.rotation = Quaternion.LookRotation (collision.contacts[0].point, collision.contacts[0].normal);
+				spark.transform.rotation = Quaternion.LookRotation (Vector3.forward, collision.contacts[0].normal);
 
 				Destroy(spark, 2);
 			}

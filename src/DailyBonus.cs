@@ -12,19 +12,22 @@ public class DailyBonus : MonoBehaviour
 
 	int bonusID = 0;
 
+	// Days since 1 January of the year 1, so that gaps and paid days count across months and years.
+	static int Today { get { return (System.DateTime.Today - System.DateTime.MinValue).Days; } }
+
 
 	void Start () 
 	{
 		int lastDay = PlayerPrefs.GetInt("LastDay");
 		if(lastDay == 0)
 		{
-			lastDay = System.DateTime.Now.Day;
+			lastDay = Today;
 			PlayerPrefs.SetInt("LastDay", lastDay);
 		}
 
-		// Streak length is the day-of-month gap, kept in 0..5. For example, LastDay 3 and today 6
-		// gives 3, so bonusID is 4.
-		int bonusId = System.DateTime.Now.Day - lastDay;
+		// Streak length is the gap in days, kept in 0..5. For example, LastDay three days before
+		// today gives 3, so bonusID is 4.
+		int bonusId = Today - lastDay;
 		bonusId = Mathf.Abs(bonusId);
 		bonusId = Mathf.Clamp(bonusId, 0, 5);
 
@@ -32,7 +35,7 @@ public class DailyBonus : MonoBehaviour
 		if(bonusId > 4)
 		{
 			bonusId = 0;
-			lastDay = System.DateTime.Now.Day;
+			lastDay = Today;
 			PlayerPrefs.SetInt("LastDay", lastDay);
 		}
 
@@ -48,9 +51,9 @@ public class DailyBonus : MonoBehaviour
 	{
 		int lastDayGet = PlayerPrefs.GetInt("LastDayGet");
 		// Pays at most once per calendar day. The panel closes whether or not coins were paid.
-		if(System.DateTime.Now.Day != lastDayGet)
+		if(Today != lastDayGet)
 		{
-			PlayerPrefs.SetInt("LastDayGet", System.DateTime.Now.Day);
+			PlayerPrefs.SetInt("LastDayGet", Today);
 			switch(bonusID) 
 			{
 				case 1:

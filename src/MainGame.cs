@@ -56,13 +56,12 @@ public class MainGame : GameController
 	private IEnumerator INextLevel()
 	{
 		yield return new WaitForSeconds(1f);
-		// For endGame the menu load starts, but execution continues into the numbered level load
-		// below.
+		// The last level (endGame) goes back to the menu.
 		if (this.endGame)
 		{
 			Time.timeScale = 1f;
 			this.LoadLevel("MainMenu");
-			yield return null;
+			yield break;
 		}
 		Time.timeScale = 1f;
 		this.LoadLevel(this.levelLoadNames + this.nextLevelID);

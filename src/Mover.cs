@@ -10,7 +10,7 @@ public class Mover : MonoBehaviour
 	/// </summary>
 	void FixedUpdate()
 	{
-		gameObject.transform.Translate ( MovingDirection * Time.smoothDeltaTime * speed);
+		gameObject.transform.Translate ( MovingDirection * Time.fixedDeltaTime * speed);
 		if (gameObject.transform.position.y > 3)
 		{
 			MovingDirection = Vector3.down;

@@ -96,6 +96,9 @@ public class Jobs
 		Assert.Equal(1f, Get<CanvasGroup>("MainPanel").alpha);
 		Do("click DailyBonus Complete");
 		Assert.Equal(500, PlayerPrefs.GetInt("Money"));
+		Start("int LastDay " + Day(1) + ";int LastDayGet " + Day((System.DateTime.Today - System.DateTime.Today.AddMonths(-1)).Days));
+		Do("click DailyBonus Complete");
+		Assert.Equal(300, PlayerPrefs.GetInt("Money"));
 	}
 
 	[Fact]

@@ -62,7 +62,7 @@ static class Play
 	}
 
 	/// <summary>
-	/// A day of the month that many days away from today.
+	/// The saved day (days since 1 January of the year 1) that many days before today.
 	/// </summary>
-	public static int Day(int gap) => DateTime.Now.Day > gap ? DateTime.Now.Day - gap : DateTime.Now.Day + gap;
+	public static int Day(int gap) => (DateTime.Today.AddDays(-gap) - DateTime.MinValue).Days;
 }

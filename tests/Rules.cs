@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,10 +14,10 @@ public class Rules
 	{
 		Start("int LastDay " + Day(5));
 		Assert.Equal(new[] { 1f, 0f, 0f, 0f, 0f }, Enumerable.Range(1, 5).Select(d => Get<CanvasGroup>("Day" + d).alpha));
-		Assert.Equal(DateTime.Now.Day, PlayerPrefs.GetInt("LastDay"));
+		Assert.Equal(Day(0), PlayerPrefs.GetInt("LastDay"));
 		Do("click DailyBonus Complete");
 		Assert.Equal(100, PlayerPrefs.GetInt("Money"));
-		Start("int LastDay " + Day(3) + ";int LastDayGet " + DateTime.Now.Day);
+		Start("int LastDay " + Day(3) + ";int LastDayGet " + Day(0));
 		Do("click DailyBonus Complete");
 		Assert.Equal(0, PlayerPrefs.GetInt("Money"));
 	}
