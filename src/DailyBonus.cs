@@ -15,7 +15,6 @@ public class DailyBonus : MonoBehaviour
 	// Days since 1 January of the year 1, so that gaps and paid days count across months and years.
 	static int Today { get { return (System.DateTime.Today - System.DateTime.MinValue).Days; } }
 
-
 	void Start () 
 	{
 		int lastDay = PlayerPrefs.GetInt("LastDay");
