@@ -87,23 +87,23 @@ public class Arena : GameController
 	/// </summary>
 	public void SpawnEnemys()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Enemy"));
-		gameObject.transform.position = this.spawnPoints[UnityEngine.Random.Range(0, this.spawnPoints.Count)].position;
-		CharacterParams component = gameObject.GetComponent<CharacterParams>();
-		component.health = this.waves[this.currentWave].health;
-		component.maxHealth = this.waves[this.currentWave].health;
-		component.movementSpeed = this.waves[this.currentWave].speed;
-		component.randomize = this.waves[this.currentWave].randomizeSize;
-		component.randomizePower = this.waves[this.currentWave].randomizePower;
-		component.handLength = this.waves[this.currentWave].handLength;
-		component.handSize = this.waves[this.currentWave].handSize;
-		component.legsLength = this.waves[this.currentWave].legsLength;
-		component.legsSize = this.waves[this.currentWave].legsSize;
-		component.bodySize = this.waves[this.currentWave].bodySize;
-		component.bodyLength = this.waves[this.currentWave].bodyLength;
-		component.headSize = this.waves[this.currentWave].headSize;
-		CharacterWeapons component2 = gameObject.GetComponent<CharacterWeapons>();
-		component2.rightHand = this.waves[this.currentWave].rightHandWeapon;
-		component2.leftHand = this.waves[this.currentWave].leftHandWeapon;
+		GameObject enemy = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Enemy"));
+		enemy.transform.position = this.spawnPoints[UnityEngine.Random.Range(0, this.spawnPoints.Count)].position;
+		CharacterParams charParams = enemy.GetComponent<CharacterParams>();
+		charParams.health = this.waves[this.currentWave].health;
+		charParams.maxHealth = this.waves[this.currentWave].health;
+		charParams.movementSpeed = this.waves[this.currentWave].speed;
+		charParams.randomize = this.waves[this.currentWave].randomizeSize;
+		charParams.randomizePower = this.waves[this.currentWave].randomizePower;
+		charParams.handLength = this.waves[this.currentWave].handLength;
+		charParams.handSize = this.waves[this.currentWave].handSize;
+		charParams.legsLength = this.waves[this.currentWave].legsLength;
+		charParams.legsSize = this.waves[this.currentWave].legsSize;
+		charParams.bodySize = this.waves[this.currentWave].bodySize;
+		charParams.bodyLength = this.waves[this.currentWave].bodyLength;
+		charParams.headSize = this.waves[this.currentWave].headSize;
+		CharacterWeapons charWeapons = enemy.GetComponent<CharacterWeapons>();
+		charWeapons.rightHand = this.waves[this.currentWave].rightHandWeapon;
+		charWeapons.leftHand = this.waves[this.currentWave].leftHandWeapon;
 	}
 }

@@ -13,8 +13,8 @@ public class CharacterWeapons : MonoBehaviour
 	{
 		if (base.transform.tag == "Player")
 		{
-			string @string = PlayerPrefs.GetString("SelectedWeapon");
-			if (string.IsNullOrEmpty(@string))
+			string selectedWeapon = PlayerPrefs.GetString("SelectedWeapon");
+			if (string.IsNullOrEmpty(selectedWeapon))
 			{
 				// With no saved weapon, the player keeps no weapon in either hand, whatever was
 				// set in the Inspector.
@@ -37,25 +37,25 @@ public class CharacterWeapons : MonoBehaviour
 	{
 		if (this.leftHand != Weapon.WeaponType.None)
 		{
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Weapons/" + this.leftHand.ToString()));
+			GameObject leftWeapon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Weapons/" + this.leftHand.ToString()));
 			// The weapon is turned 90 degrees about Z from the upper hand, then parented keeping
 			// that world pose.
-			gameObject.transform.rotation = this.charParts.leftHandUpper.transform.rotation * Quaternion.Euler(0f, 0f, 90f);
-			gameObject.transform.SetParent(this.charParts.leftHandUpper.transform, true);
-			gameObject.transform.localPosition = gameObject.GetComponent<Weapon>().offset;
+			leftWeapon.transform.rotation = this.charParts.leftHandUpper.transform.rotation * Quaternion.Euler(0f, 0f, 90f);
+			leftWeapon.transform.SetParent(this.charParts.leftHandUpper.transform, true);
+			leftWeapon.transform.localPosition = leftWeapon.GetComponent<Weapon>().offset;
 			// The left weapon has its Y scale flipped. The right one flips X and Y and mirrors the
 			// offset's Y, so both hands hold it the same way round.
-			gameObject.transform.localScale = new Vector3(gameObject.transform.localScale.x, -gameObject.transform.localScale.y, gameObject.transform.localScale.z);
+			leftWeapon.transform.localScale = new Vector3(leftWeapon.transform.localScale.x, -leftWeapon.transform.localScale.y, leftWeapon.transform.localScale.z);
 		}
 		if (this.rightHand != Weapon.WeaponType.None)
 		{
-			GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Weapons/" + this.rightHand.ToString()));
-			gameObject2.transform.rotation = this.charParts.rightHandUpper.transform.rotation * Quaternion.Euler(0f, 0f, 90f);
-			gameObject2.transform.SetParent(this.charParts.rightHandUpper.transform, true);
-			Vector3 offset = gameObject2.GetComponent<Weapon>().offset;
+			GameObject rightWeapon = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Weapons/" + this.rightHand.ToString()));
+			rightWeapon.transform.rotation = this.charParts.rightHandUpper.transform.rotation * Quaternion.Euler(0f, 0f, 90f);
+			rightWeapon.transform.SetParent(this.charParts.rightHandUpper.transform, true);
+			Vector3 offset = rightWeapon.GetComponent<Weapon>().offset;
 			offset.y *= -1f;
-			gameObject2.transform.localPosition = offset;
-			gameObject2.transform.localScale = new Vector3(-gameObject2.transform.localScale.x, -gameObject2.transform.localScale.y, gameObject2.transform.localScale.z);
+			rightWeapon.transform.localPosition = offset;
+			rightWeapon.transform.localScale = new Vector3(-rightWeapon.transform.localScale.x, -rightWeapon.transform.localScale.y, rightWeapon.transform.localScale.z);
 		}
 	}
 
@@ -66,18 +66,18 @@ public class CharacterWeapons : MonoBehaviour
 		// so the old weapon still exists during MakeWeapon.
 		if (this.charParts.leftHandUpper.transform.childCount > 0)
 		{
-			Transform child = this.charParts.leftHandUpper.transform.GetChild(0);
-			if (child != null)
+			Transform leftWeapon = this.charParts.leftHandUpper.transform.GetChild(0);
+			if (leftWeapon != null)
 			{
-				UnityEngine.Object.Destroy(child.gameObject);
+				UnityEngine.Object.Destroy(leftWeapon.gameObject);
 			}
 		}
 		if (this.charParts.rightHandUpper.transform.childCount > 0)
 		{
-			Transform child2 = this.charParts.rightHandUpper.transform.GetChild(0);
-			if (child2 != null)
+			Transform rightWeapon = this.charParts.rightHandUpper.transform.GetChild(0);
+			if (rightWeapon != null)
 			{
-				UnityEngine.Object.Destroy(child2.gameObject);
+				UnityEngine.Object.Destroy(rightWeapon.gameObject);
 			}
 		}
 		// Each hand rolls on its own, so the hands can differ, and None can come up, which leaves

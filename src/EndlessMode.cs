@@ -46,11 +46,11 @@ public class EndlessMode : GameController
 	private void SpawnEnemy()
 	{
 		Debug.Log("Enemy spawned");
-		GameObject original = this.enemys[UnityEngine.Random.Range(0, this.enemys.Length)];
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(original);
+		GameObject prefab = this.enemys[UnityEngine.Random.Range(0, this.enemys.Length)];
+		GameObject enemy = UnityEngine.Object.Instantiate<GameObject>(prefab);
 		// Spawn X ranges from -35 to 14 and Y from 2 to 29, because the int Range excludes its
 		// max.
-		gameObject.transform.position = new Vector3((float)UnityEngine.Random.Range(-35, 15), (float)UnityEngine.Random.Range(2, 30), 0f);
+		enemy.transform.position = new Vector3((float)UnityEngine.Random.Range(-35, 15), (float)UnityEngine.Random.Range(2, 30), 0f);
 	}
 
 	public override void PlayerKilled()
@@ -70,10 +70,10 @@ public class EndlessMode : GameController
 
 	public void NextLevel()
 	{
-		base.StartCoroutine(this.IPlayerKilled());
+		base.StartCoroutine(this.INextLevel());
 	}
 
-	private IEnumerator IPlayerKilled()
+	private IEnumerator INextLevel()
 	{
 		ScoreUI.instance.Hide();
 		yield return new WaitForSeconds(1.2f);

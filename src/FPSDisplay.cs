@@ -15,16 +15,16 @@ public class FPSDisplay : MonoBehaviour
 	{
 		int width = Screen.width;
 		int height = Screen.height;
-		GUIStyle gUIStyle = new GUIStyle();
+		GUIStyle style = new GUIStyle();
 		Rect position = new Rect(0f, 0f, (float)width, (float)(height * 2 / 100));
-		gUIStyle.alignment = TextAnchor.UpperLeft;
+		style.alignment = TextAnchor.UpperLeft;
 		// Font size is height/25. At 1080 px that gives 43. The rect height is 2% of the screen,
 		// and the label overflows it.
-		gUIStyle.fontSize = height * 2 / 50;
-		gUIStyle.normal.textColor = new Color(0f, 0f, 0.5f, 1f);
-		float num = this.deltaTime * 1000f;
-		float num2 = 1f / this.deltaTime;
-		string text = string.Format("{0:0.0} ms ({1:0.} fps)", num, num2);
-		GUI.Label(position, text, gUIStyle);
+		style.fontSize = height * 2 / 50;
+		style.normal.textColor = new Color(0f, 0f, 0.5f, 1f);
+		float msec = this.deltaTime * 1000f;
+		float fps = 1f / this.deltaTime;
+		string text = string.Format("{0:0.0} ms ({1:0.} fps)", msec, fps);
+		GUI.Label(position, text, style);
 	}
 }

@@ -37,22 +37,22 @@ public class GameCamera : MonoBehaviour
 			{
 				return;
 			}
-			Vector3 vector = Vector3.zero;
+			Vector3 center = Vector3.zero;
 			// Zoom distance comes only from the first target: its XY distance from the camera plus
 			// 5, plus the height difference.
-			float a = base.transform.position.y - this.targets[0].position.y;
-			float num = Vector3.Distance(new Vector3(base.transform.position.x, base.transform.position.y, 0f), new Vector3(this.targets[0].position.x, this.targets[0].position.y, 0f)) + 5f;
-			foreach (Transform current in this.targets)
+			float height = base.transform.position.y - this.targets[0].position.y;
+			float distance = Vector3.Distance(new Vector3(base.transform.position.x, base.transform.position.y, 0f), new Vector3(this.targets[0].position.x, this.targets[0].position.y, 0f)) + 5f;
+			foreach (Transform target in this.targets)
 			{
-				vector += current.position;
+				center += target.position;
 			}
-			vector /= (float)this.targets.Count;
+			center /= (float)this.targets.Count;
 			// The arguments are passed as (max, min) because both are negative Z depths. With the
 			// defaults, Z stays between 10 and -10.
-			vector.z = Mathf.Clamp(-num - Mathf.Abs(a), this.maxSize, this.minSize);
+			center.z = Mathf.Clamp(-distance - Mathf.Abs(height), this.maxSize, this.minSize);
 			// Moves through the Rigidbody rather than the transform, so the camera's physics body
 			// follows.
-			this.rb.MovePosition(Vector3.Lerp(base.transform.position, vector, UnityEngine.Time.fixedDeltaTime * this.speed));
+			this.rb.MovePosition(Vector3.Lerp(base.transform.position, center, UnityEngine.Time.fixedDeltaTime * this.speed));
 			base.transform.rotation = Quaternion.Lerp(base.transform.rotation, Quaternion.Euler(0f, 0f, 0f), UnityEngine.Time.fixedDeltaTime * this.rotationSpeed);
 		}
 		else

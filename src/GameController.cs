@@ -77,9 +77,9 @@ public class GameController : MonoBehaviour
 				// missing, and a null target makes the camera throw.
 				this.gameCamera.targets.Add(this.player.transform.Find("Head"));
 			}
-			foreach (GameObject current in this.AI)
+			foreach (GameObject enemy in this.AI)
 			{
-				this.gameCamera.targets.Add(current.transform.Find("Head"));
+				this.gameCamera.targets.Add(enemy.transform.Find("Head"));
 			}
 		}
 		if (this.skipStart)
@@ -87,10 +87,10 @@ public class GameController : MonoBehaviour
 			this.currentState = GameController.GameState.InGame;
 			this.ActivateCharacters();
 		}
-		GameObject gameObject = GameObject.FindGameObjectWithTag("Blur_UI");
-		if (gameObject != null)
+		GameObject blurUI = GameObject.FindGameObjectWithTag("Blur_UI");
+		if (blurUI != null)
 		{
-			gameObject.GetComponent<Image>().material.SetFloat("_Size", 10.3f);
+			blurUI.GetComponent<Image>().material.SetFloat("_Size", 10.3f);
 		}
 		if (this.androidJoystick != null)
 		{
@@ -214,10 +214,10 @@ public class GameController : MonoBehaviour
 			this.player.GetComponent<CharacterController>().enabled = true;
 			this.player.transform.Find("Spine_Lower").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
 		}
-		foreach (GameObject current in this.AI)
+		foreach (GameObject enemy in this.AI)
 		{
-			current.GetComponent<CharacterAIController>().enabled = true;
-			current.transform.Find("Spine_Lower").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
+			enemy.GetComponent<CharacterAIController>().enabled = true;
+			enemy.transform.Find("Spine_Lower").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
 		}
 	}
 
@@ -228,10 +228,10 @@ public class GameController : MonoBehaviour
 			this.player.GetComponent<CharacterController>().enabled = false;
 			this.player.transform.Find("Spine_Lower").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
 		}
-		foreach (GameObject current in this.AI)
+		foreach (GameObject enemy in this.AI)
 		{
-			current.GetComponent<CharacterAIController>().enabled = false;
-			current.transform.Find("Spine_Lower").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+			enemy.GetComponent<CharacterAIController>().enabled = false;
+			enemy.transform.Find("Spine_Lower").GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
 		}
 	}
 
@@ -249,9 +249,9 @@ public class GameController : MonoBehaviour
 			{
 				this.gameCamera.targets.Add(this.player.transform.Find("Head"));
 			}
-			foreach (GameObject current in this.AI)
+			foreach (GameObject enemy in this.AI)
 			{
-				this.gameCamera.targets.Add(current.transform.Find("Head"));
+				this.gameCamera.targets.Add(enemy.transform.Find("Head"));
 			}
 		}
 	}

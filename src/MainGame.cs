@@ -65,9 +65,9 @@ public class MainGame : GameController
 		}
 		Time.timeScale = 1f;
 		this.LoadLevel(this.levelLoadNames + this.nextLevelID);
-		int @int = PlayerPrefs.GetInt("OpenedLevels");
+		int openedLevels = PlayerPrefs.GetInt("OpenedLevels");
 		// The saved level count is nextLevelID - 1, so it trails the level being loaded.
-		if (@int < this.nextLevelID)
+		if (openedLevels < this.nextLevelID)
 		{
 			PlayerPrefs.SetInt("OpenedLevels", this.nextLevelID - 1);
 			PlayerPrefs.Save();
