@@ -33,13 +33,12 @@ public class Arena : GameController
 
 	private IEnumerator IGameStarter()
 	{
-		yield return new WaitForSeconds((float)this.startDelay);
+		yield return new WaitForSeconds(this.startDelay);
 		for (float i = 0f; i < 1f; i += 0.01f)
 		{
 			this.arenaUI.killsGroup.alpha = i;
 			yield return new WaitForFixedUpdate();
 		}
-		yield break;
 	}
 
 	public void FixedUpdate()

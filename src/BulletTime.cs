@@ -70,7 +70,6 @@ public class BulletTime : MonoBehaviour
 			yield return null;
 		}
 		this.Stop();
-		yield break;
 	}
 
 	public void Stop()

@@ -91,6 +91,6 @@ public class CharacterWeapons : MonoBehaviour
 	{
 		Array values = Enum.GetValues(typeof(T));
 		// Range with ints excludes the upper bound, so every enum value is equally likely.
-		return (T)((object)values.GetValue(UnityEngine.Random.Range(0, values.Length)));
+		return (T)values.GetValue(UnityEngine.Random.Range(0, values.Length));
 	}
 }

@@ -50,7 +50,7 @@ public class EndlessMode : GameController
 		GameObject enemy = UnityEngine.Object.Instantiate<GameObject>(prefab);
 		// Spawn X ranges from -35 to 14 and Y from 2 to 29, because the int Range excludes its
 		// max.
-		enemy.transform.position = new Vector3((float)UnityEngine.Random.Range(-35, 15), (float)UnityEngine.Random.Range(2, 30), 0f);
+		enemy.transform.position = new Vector3(UnityEngine.Random.Range(-35, 15), UnityEngine.Random.Range(2, 30), 0f);
 	}
 
 	public override void PlayerKilled()
@@ -65,7 +65,6 @@ public class EndlessMode : GameController
 		Loading.instance.Show();
 		yield return new WaitForSeconds(0.3f);
 		ScoreUI.instance.Show();
-		yield break;
 	}
 
 	public void NextLevel()
@@ -78,6 +77,5 @@ public class EndlessMode : GameController
 		ScoreUI.instance.Hide();
 		yield return new WaitForSeconds(1.2f);
 		SceneManager.LoadScene("MainMenu");
-		yield break;
 	}
 }

@@ -16,7 +16,7 @@ public class FPSDisplay : MonoBehaviour
 		int width = Screen.width;
 		int height = Screen.height;
 		GUIStyle style = new GUIStyle();
-		Rect position = new Rect(0f, 0f, (float)width, (float)(height * 2 / 100));
+		Rect position = new Rect(0f, 0f, width, height * 2 / 100);
 		style.alignment = TextAnchor.UpperLeft;
 		// Font size is height/25. At 1080 px that gives 43. The rect height is 2% of the screen,
 		// and the label overflows it.

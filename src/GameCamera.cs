@@ -46,7 +46,7 @@ public class GameCamera : MonoBehaviour
 			{
 				center += target.position;
 			}
-			center /= (float)this.targets.Count;
+			center /= this.targets.Count;
 			// The arguments are passed as (max, min) because both are negative Z depths. With the
 			// defaults, Z stays between 10 and -10.
 			center.z = Mathf.Clamp(-distance - Mathf.Abs(height), this.maxSize, this.minSize);

@@ -197,14 +197,13 @@ public class GameController : MonoBehaviour
 			readyUI.gameObject.SetActive(false);
 		}
 		this.timer.Play(this.startDelay);
-		yield return new WaitForSeconds((float)this.startDelay);
+		yield return new WaitForSeconds(this.startDelay);
 		this.currentState = GameController.GameState.InGame;
 		this.ActivateCharacters();
 		this.pausePanel.SetActive(false);
 		this.gameUI.SetActive(true);
 		this.gameAndroidUI.SetActive(true);
 		this.GameStarted();
-		yield break;
 	}
 
 	public void ActivateCharacters()
@@ -278,7 +277,6 @@ public class GameController : MonoBehaviour
 		PlayerPrefs.SetInt("ArenaShowedADS", PlayerPrefs.GetInt("ArenaShowedADS") + 1);
 		SceneManager.LoadScene(levelName);
 		yield return null;
-		yield break;
 	}
 
 	public virtual void PlayerKilled()
@@ -293,7 +291,6 @@ public class GameController : MonoBehaviour
 		yield return new WaitForSeconds(1.2f);
 		// After 3 s plus 1.2 s, the current scene reloads.
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-		yield break;
 	}
 
 	public void KillAll()

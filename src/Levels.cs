@@ -33,7 +33,7 @@ public class Levels : MonoBehaviour
 		for(int i = 0; i < count; i++)
 		{
 			GameObject content = levelsContent[i];
-			content.GetComponent<Button>().interactable = false;;
+			content.GetComponent<Button>().interactable = false;
 		}
 	}
 }

@@ -50,7 +50,6 @@ public class MainGame : GameController
 		Loading.instance.Show();
 		yield return new WaitForSeconds(0.3f);
 		ScoreUI.instance.Show();
-		yield break;
 	}
 
 	private IEnumerator INextLevel()
@@ -72,6 +71,5 @@ public class MainGame : GameController
 			PlayerPrefs.SetInt("OpenedLevels", this.nextLevelID - 1);
 			PlayerPrefs.Save();
 		}
-		yield break;
 	}
 }

@@ -36,8 +36,7 @@ namespace SmartLocalization.Editor
 		private void OnChangeLanguage(LanguageManager languageManager)
 		{
 			Debug.Log(LanguageManager.Instance.CurrentlyLoadedCulture.languageCode);
-			string languageCode;
-			switch (languageCode = LanguageManager.Instance.CurrentlyLoadedCulture.languageCode)
+			switch (LanguageManager.Instance.CurrentlyLoadedCulture.languageCode)
 			{
 			case "en":
 				this.textObject.text = this.eng;
